@@ -53,14 +53,15 @@ namespace DemoApp
         private async Task<SoundData> LoadSoundAsync(Uri uri)
         {
             var file = RandomAccessStreamReference.CreateFromUri(uri);
-            var stream = await file.OpenReadAsync();
+            using (var stream = await file.OpenReadAsync())
+            using (var input = stream.AsStreamForRead())
+            using (var data = new MemoryStream((int)stream.Size))
+            {
+                // Copied to the end, as one read may return fewer bytes than asked for.
+                await input.CopyToAsync(data);
 
-            // The buffer is sized from the stream's full length so the whole file is read in one
-            // call.
-            var data = new byte[stream.Size];
-            await stream.AsStreamForRead().ReadAsync(data, 0, data.Length);
-
-            return SoundData.CreateFromBytes(data);
+                return SoundData.CreateFromBytes(data.ToArray());
+            }
         }
 
         /// <summary>
