@@ -21,27 +21,14 @@ namespace DemoApp
 
 		public static string GetFileMD5(string filePath)
 		{
-			FileStream fileStream = null;
-			string result;
-			try
+			using (FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
 			{
-				fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
-				MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
-				byte[] array = mD5CryptoServiceProvider.ComputeHash(fileStream);
-				string text = BitConverter.ToString(array);
+				MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+				byte[] hash = md5.ComputeHash(fileStream);
 				// BitConverter joins bytes with dashes; removing them leaves 32 hex characters for
 				// an MD5 digest.
-				result = text.Replace("-", "");
+				return BitConverter.ToString(hash).Replace("-", "");
 			}
-			finally
-			{
-				if (fileStream != null)
-				{
-					fileStream.Close();
-					fileStream = null;
-				}
-			}
-			return result;
 		}
 
 		public static string EncodeBase64(string source)
@@ -59,21 +46,21 @@ namespace DemoApp
 			return result;
 		}
 
-		public static string DecodeBase64(string result)
+		public static string DecodeBase64(string source)
 		{
-			string result2 = string.Empty;
+			string result = string.Empty;
 			// Invalid Base64 throws here, outside the try, so the caller sees the FormatException
 			// rather than the input back.
-			byte[] array = Convert.FromBase64String(result);
+			byte[] bytes = Convert.FromBase64String(source);
 			try
 			{
-				result2 = Encoding.UTF8.GetString(array);
+				result = Encoding.UTF8.GetString(bytes);
 			}
 			catch
 			{
-				result2 = result;
+				result = source;
 			}
-			return result2;
+			return result;
 		}
 
 		public static string EncodeUrl(string data)
@@ -93,8 +80,7 @@ namespace DemoApp
 			}
 			else
 			{
-				ASCIIEncoding aSCIIEncoding = new ASCIIEncoding();
-				result = aSCIIEncoding.GetBytes(postData);
+				result = new ASCIIEncoding().GetBytes(postData);
 			}
 			return result;
 		}
@@ -122,11 +108,9 @@ namespace DemoApp
 
 		public static string GetTimeStamp()
 		{
-			DateTime now = DateTime.Now;
-			now = now.ToUniversalTime();
-			// 621355968000000000 is the tick count of 1970-01-01 UTC; dividing by 10000000 ticks
-			// per second gives whole Unix seconds.
-			return ((now.Ticks - 621355968000000000L) / 10000000L).ToString();
+			// 621355968000000000 is the tick count of 1970-01-01 UTC; dividing by the ticks per
+			// second gives whole Unix seconds.
+			return ((DateTime.UtcNow.Ticks - 621355968000000000L) / TimeSpan.TicksPerSecond).ToString();
 		}
 	}
 }
