@@ -7,41 +7,41 @@ namespace DemoApp
 	{
 		public static IPAddress GetIPAddressByHostNameOrIp(string hostNameOrAddress)
 		{
-			IPAddress iPAddress = null;
+			IPAddress address = null;
 			IPAddress result;
 			// Returns null for empty input and whenever parsing and lookup both fail.
 			if (string.IsNullOrEmpty(hostNameOrAddress))
 			{
-				result = iPAddress;
+				result = address;
 			}
 			else
 			{
 				try
 				{
 					// A literal IP address is used as given, with no DNS lookup.
-					iPAddress = IPAddress.Parse(hostNameOrAddress);
-					Console.WriteLine("hostNameOrAddress===" + iPAddress.ToString());
+					address = IPAddress.Parse(hostNameOrAddress);
+					Console.WriteLine("hostNameOrAddress===" + address.ToString());
 				}
 				catch (Exception)
 				{
-					iPAddress = null;
+					address = null;
 				}
-				if (iPAddress == null)
+				if (address == null)
 				{
 					try
 					{
 						IPHostEntry hostEntry = Dns.GetHostEntry(hostNameOrAddress);
 						if (hostEntry != null && hostEntry.AddressList.Length > 0)
 						{
-							int num = 0;
+							int index = 0;
 							// Assumes at least one non-null entry; an all-null list would run past
 							// the end and throw, which the catch below swallows.
-							while (hostEntry.AddressList[num] == null)
+							while (hostEntry.AddressList[index] == null)
 							{
-								num++;
+								index++;
 							}
-							iPAddress = hostEntry.AddressList[num];
-							Console.WriteLine("addr===" + iPAddress.ToString());
+							address = hostEntry.AddressList[index];
+							Console.WriteLine("addr===" + address.ToString());
 						}
 					}
 					catch (Exception ex)
@@ -49,7 +49,7 @@ namespace DemoApp
 						Console.WriteLine(ex.ToString());
 					}
 				}
-				result = iPAddress;
+				result = address;
 			}
 			return result;
 		}
