@@ -40,7 +40,7 @@ namespace DemoApp
 		{
 			IniLoad.iniFile = new Comm.Utils.IniFile(IniLoad.iniPath);
 			// Any value other than "0", including a missing key, turns read-only mode on.
-			IniLoad.readOnly = ((IniLoad.iniFile.Read("Config", "readOnly") != "0") ? true : false);
+			IniLoad.readOnly = IniLoad.iniFile.Read("Config", "readOnly") != "0";
 			IniLoad.appkey = IniLoad.iniFile.Read("Config", "appkey");
 			IniLoad.securekey = IniLoad.iniFile.Read("Config", "securekey");
 			IniLoad.userid = IniLoad.iniFile.Read("Config", "userid");
