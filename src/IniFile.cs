@@ -29,15 +29,15 @@ namespace Comm.Utils
 			foreach (string text in File.ReadAllLines(this.path))
 			{
 				string line = text.Trim();
-				int num = line.IndexOf('=');
+				int equalsAt = line.IndexOf('=');
 				if (line.StartsWith("[") && line.EndsWith("]"))
 				{
 					current = line.Substring(1, line.Length - 2).Trim();
 				}
-				else if (num > 0 && string.Equals(current, section, StringComparison.OrdinalIgnoreCase)
-					&& string.Equals(line.Substring(0, num).Trim(), key, StringComparison.OrdinalIgnoreCase))
+				else if (equalsAt > 0 && string.Equals(current, section, StringComparison.OrdinalIgnoreCase)
+					&& string.Equals(line.Substring(0, equalsAt).Trim(), key, StringComparison.OrdinalIgnoreCase))
 				{
-					return line.Substring(num + 1).Trim();
+					return line.Substring(equalsAt + 1).Trim();
 				}
 			}
 			return "";
